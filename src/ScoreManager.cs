@@ -54,6 +54,7 @@ public class ScoreManager : MonoBehaviour {
 			print ("Difference: " + difference);
 
 			if((difference.Days / 7) >= 1) {
+				_weeklyScore = 0;
 				PlayerPrefs.SetInt ("WeeklyScore", 0);
 				SaveDate ();
 			}
