@@ -94,11 +94,12 @@ namespace Soomla.Store
 
         static void Change(string itemId, int amount)
         {
+            VirtualItem item = SoomlaStore.items[itemId];
             int balance = balances[itemId] = GetItemBalance(itemId) + amount;
-            if (SoomlaStore.items[itemId] is VirtualCurrency currency)
+            if (item is VirtualCurrency currency)
                 StoreEvents.OnCurrencyBalanceChanged(currency, balance, amount);
             else
-                StoreEvents.OnGoodBalanceChanged((VirtualGood)SoomlaStore.items[itemId], balance, amount);
+                StoreEvents.OnGoodBalanceChanged((VirtualGood)item, balance, amount);
         }
     }
 
