@@ -56,6 +56,7 @@ public class ScoreManager : MonoBehaviour {
 			if((difference.Days / 7) >= 1) {
 				_weeklyScore = 0;
 				PlayerPrefs.SetInt ("WeeklyScore", 0);
+				PlayerPrefs.SetInt ("LastScore", 0);
 				SaveDate ();
 			}
 		}

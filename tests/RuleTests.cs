@@ -20,6 +20,8 @@ public class RuleTests : GameTest
         Assert.Equal(weekly.ToString(), Scenes.scores.weeklyScoreLabel.text);
         DateTime saved = DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("sysString")));
         Assert.Equal(DateTime.Today.AddDays(weekly == 0 ? 0 : -daysAgo), saved.Date);
+        StartMenu();
+        Assert.Equal(weekly.ToString(), Scenes.scores.weeklyScoreLabel.text);
     }
 
     [Fact]
