@@ -61,7 +61,7 @@ public class SkiSharkAssets : IStoreAssets
             "1000 Crystals",                                // name
             "1000 Crystals",                                // description
             PACK_1000_PRODUCT_ID,                           // item id
-            (int)1000,                                      // number of currencies in the pack
+            1000,                                           // number of currencies in the pack
             CRYSTAL_CURRENCY_ITEM_ID,                       // the currency associated with this pack
             new PurchaseWithMarket(PACK_1000_PRODUCT_ID, 0.99)  // purchase type
         );
@@ -70,7 +70,7 @@ public class SkiSharkAssets : IStoreAssets
             "3000 Crystals",                                // name
             "3000 Crystals",                                // description
             PACK_3000_PRODUCT_ID,                           // item id
-            (int)3000,                                      // number of currencies in the pack
+            3000,                                           // number of currencies in the pack
             CRYSTAL_CURRENCY_ITEM_ID,                       // the currency associated with this pack
             new PurchaseWithMarket(PACK_3000_PRODUCT_ID, 1.99)  // purchase type
         );
@@ -79,7 +79,7 @@ public class SkiSharkAssets : IStoreAssets
             "7000 Crystals",                                // name
             "7000 Crystals",                                // description
             PACK_7000_PRODUCT_ID,                           // item id
-            (int)7000,                                      // number of currencies in the pack
+            7000,                                           // number of currencies in the pack
             CRYSTAL_CURRENCY_ITEM_ID,                       // the currency associated with this pack
             new PurchaseWithMarket(PACK_7000_PRODUCT_ID, 4.99)  // purchase type
         );
@@ -88,7 +88,7 @@ public class SkiSharkAssets : IStoreAssets
             "13000 Crystals",                                // name
             "13000 Crystals",                                // description
             PACK_13000_PRODUCT_ID,                           // item id
-            (int)13000,                                      // number of currencies in the pack
+            13000,                                           // number of currencies in the pack
             CRYSTAL_CURRENCY_ITEM_ID,                       // the currency associated with this pack
             new PurchaseWithMarket(PACK_13000_PRODUCT_ID, 9.99)  // purchase type
         );
@@ -97,7 +97,7 @@ public class SkiSharkAssets : IStoreAssets
             "24000 Crystals",                                // name
             "24000 Crystals",                                // description
             PACK_24000_PRODUCT_ID,                           // item id
-            (int)24000,                                      // number of currencies in the pack
+            24000,                                           // number of currencies in the pack
             CRYSTAL_CURRENCY_ITEM_ID,                       // the currency associated with this pack
             new PurchaseWithMarket(PACK_24000_PRODUCT_ID, 19.99)  // purchase type
         );
@@ -106,7 +106,7 @@ public class SkiSharkAssets : IStoreAssets
             "60000 Crystals",                                // name
             "60000 Crystals",                                // description
             PACK_60000_PRODUCT_ID,                           // item id
-            (int)60000,                                      // number of currencies in the pack
+            60000,                                           // number of currencies in the pack
             CRYSTAL_CURRENCY_ITEM_ID,                       // the currency associated with this pack
             new PurchaseWithMarket(PACK_60000_PRODUCT_ID, 49.99)  // purchase type
         );
@@ -115,7 +115,7 @@ public class SkiSharkAssets : IStoreAssets
             "130000 Crystals",                                // name
             "130000 Crystals",                                // description
             PACK_130000_PRODUCT_ID,                           // item id
-            (int)130000,                                      // number of currencies in the pack
+            130000,                                           // number of currencies in the pack
             CRYSTAL_CURRENCY_ITEM_ID,                       // the currency associated with this pack
             new PurchaseWithMarket(PACK_130000_PRODUCT_ID, 99.99)  // purchase type
         );
