@@ -45,9 +45,7 @@ public class ScoreManager : MonoBehaviour {
 
 		if(PlayerPrefs.HasKey("sysString"))
 		{
-			long temp = Convert.ToInt64(PlayerPrefs.GetString("sysString"));
-
-			DateTime oldDate = DateTime.FromBinary(temp);
+			DateTime oldDate = DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("sysString")));
 			print("oldDate: " + oldDate);
 
 			TimeSpan difference = currentDate.Subtract(oldDate);

@@ -13,8 +13,7 @@ public class ScrollingBackground : MonoBehaviour
 	
 	void LateUpdate ()
     {
-        Vector3 backTr1Pos = backgroundTr1.position;
-        if (backTr1Pos.y > endYPos)
+        if (backgroundTr1.position.y > endYPos)
         {
             backgroundTr1.position = new Vector3(0, startYPos, 0);
         }
