@@ -130,7 +130,6 @@ public class SkiSharkBilling : MonoBehaviour {
             SceneManager.LoadScene("ExtraTimeBirds");
         }
         _canPressBtn = true;
-        return;
     }
 
 
